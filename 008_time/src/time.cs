@@ -37,7 +37,7 @@ namespace time
                 Console.WriteLine(response);
             }
 
-            Console.WriteLine("{0:-d.hh:mm:ss:fffffff}", (DateTime.Now - start));
+            Console.WriteLine(@"{0:d\.hh\:mm\:ss\:fffffff}", (DateTime.Now - start));
         }
     }
 }
