@@ -11,5 +11,6 @@ namespace GALDALIA.Core.Exceptions
         Syntactic,
         Semantic,
         Unpredicted,
+        Application,
     }
 }
