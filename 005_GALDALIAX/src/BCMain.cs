@@ -29,7 +29,7 @@ namespace GALDALIA.X
 
 			try
 			{
-				s = l.Execute(@"..\..\samples\test.exp");
+				s = l.Execute(@"../../samples/test.exp");
 
 				// Parsing stuff.
 				p = new Parser(g.S, q);
