@@ -3,10 +3,6 @@ using System.Collections;
 using System.Linq;
 using GALDALIA.Core.Grammars;
 using GALDALIA.Core.Grammars.Symbols;
-using GALDALIA.Core.Grammars.Symbols.Builders;
-using GALDALIA.Core.Structures;
-using GALDALIA.Core.Structures.Builders;
-using GALDALIA.Core.Compilers;
 
 namespace GALDALIA.C
 {

@@ -1,7 +1,6 @@
 using System;
 using GALDALIA.Core.ASTs;
 using GALDALIA.Core.Grammars;
-using GALDALIA.Core.Grammars.Lexers;
 using GALDALIA.Core.Grammars.Reductions;
 using GALDALIA.Core.Grammars.Symbols;
 using static GALDALIA.C.C;
@@ -26,7 +25,6 @@ namespace GALDALIA.C {
 
       //------------------------------------------------------------------------
       // Helper
-      {
         // N_start is the goal symbol, and parsing succeeds only when the whole input reduces to
         // it.
         S = N_start;
@@ -49,7 +47,6 @@ namespace GALDALIA.C {
         // and closes balanced.
         this[_parenthesis_scope_open]         =  T_leftparenthesis         + new Reduction (p._scope_open);
         this[_parenthesis_scope_close]        =  T_rightparenthesis        + new Reduction (p._scope_close);
-      }
 
       //------------------------------------------------------------------------
       // C.y

@@ -4,20 +4,19 @@ namespace GALDALIA.C
   using System.Diagnostics;
   using System.Collections;
   using System.Globalization;
-  using CUI;
+  using static CUI;
   using GALDALIA.Core.ASTs;
-  using GALDALIA.Core.ASTs.Services;
   using GALDALIA.Core.Automatas;
   using GALDALIA.Core.Exceptions;
   using GALDALIA.Core.Grammars;
-  using GALDALIA.Core.Grammars.Exceptions;
   using GALDALIA.Core.Grammars.Reductions;
   using GALDALIA.Core.Grammars.Symbols;
-  using GALDALIA.Core.Grammars.Symbols.Generics;
   using GALDALIA.Core.Lexers;
   using GALDALIA.Core.Machines;
   using GALDALIA.Core.Parsers;
   using GALDALIA.Core.Passes;
+  using IntegerType=GALDALIA.Core.Machines.IntegerType;
+  using RealType=GALDALIA.Core.Machines.RealType;
 
   public class CParser: Pass
   {
@@ -63,7 +62,7 @@ namespace GALDALIA.C
       Console.Write("Parsing ({0})... ", f);
       e = (Elements)p.Parse(l.Execute(f), ref cs);
       Console.WriteLine(" done!");
-      Console.WriteLine("  Ambiguity resolutions: {0} ({1} Syntactic + {2} Semantic)", p[Statistics.Total], p[Statistics.Syntactic], p[Statistics.Semantic]);
+      Console.WriteLine("  Ambiguity resolutions: {0} ({1} Syntactic + {2} Semantic)", p[Statistics.Ambiguities], p[Statistics.SyntacticallyResolved], p[Statistics.SemanticallyResolved]);
     }
   //==============================================================================================
   // Helpers
@@ -133,16 +132,16 @@ namespace GALDALIA.C
         {
           Debug.Assert(d is AbstractLinkableElement);
           ((AbstractLinkableElement)d).Linkage    = Linkage.External;
-          // extern and static set linkage only and clear the storage class; Storage is changed
-          // only on Declaration, because other linkable elements such as method definitions have
+          // extern and static set the linkage and static storage; Storage is changed only on
+          // Declaration, because other linkable elements such as method definitions have
           // no storage field.
-          if (d is Declaration) ((Declaration)d).Storage = Storage.NoStorage;
+          if (d is Declaration) ((Declaration)d).Storage = Storage.Static;
         }
         else if (t2.IsA(C.T_keyword_static) )
         {
           Debug.Assert(d is AbstractLinkableElement);
           ((AbstractLinkableElement)d).Linkage    = Linkage.Internal;
-          if (d is Declaration) ((Declaration)d).Storage = Storage.NoStorage;
+          if (d is Declaration) ((Declaration)d).Storage = Storage.Static;
         }
         else if (t2.IsA(C.T_keyword_register) )
         {
@@ -153,7 +152,7 @@ namespace GALDALIA.C
         {
           // typedef swaps the Declaration for a TypeDefinition through the ref parameter. A caller
           // must use d after this call, not its own earlier reference.
-          Debug.Assert(d is Declaration && ((Declaration)d).Value == null && ((AbstractLinkableElement)(Declaration)d).Linkage == Linkage.None && ((Declaration)d).Storage == Storage.None);
+          Debug.Assert(d is Declaration && ((Declaration)d).Value == null && ((AbstractLinkableElement)(Declaration)d).Linkage == Linkage.None && ((Declaration)d).Storage == Storage.Automatic);
           TypeDefinition td = new TypeDefinition();
           td.Name = d.Name;
           td.Type = d.Type;
@@ -232,8 +231,8 @@ namespace GALDALIA.C
         // signedness is settled later by range; otherwise any 'u' makes it Unsigned. Example:
         // "0x1Fu" gives DontKnow, "12u" gives Unsigned, "12" gives Signed.
         IntegerType.SignType st = s.StartsWith("0")      ? IntegerType.SignType.DontKnow :
-                                  (s.IndexOf("u") >= 0)  ? IntegerType.SignType.Unsigned :
-                                                           IntegerType.SignType.Signed;
+                                  (s.IndexOf("u") >= 0)  ? IntegerType.SignType.SignUnsigned :
+                                                           IntegerType.SignType.SignSigned;
         // "ll" is tested before "l" so that "10ll" sets only ksl; ksi is true only when a single
         // 'l' appears without "ll".
         bool ksl = (s.IndexOf("ll") >= 0);
@@ -497,7 +496,7 @@ namespace GALDALIA.C
         if (d.Value != null)
         {
           // Only integer and bool members may have a width.
-          if (!(d.Type is IntegerType) && !(d.Type is BoolType))
+          if (!(d.Type is GALDALIA.Core.ASTs.IntegerType) && !(d.Type is GALDALIA.Core.ASTs.BoolType))
             throw new BCException(Core.Exceptions.ExceptionType.Application, Code.c99_6_7_2_1_4);
           AbstractPrimitiveType pt = (AbstractPrimitiveType)d.Type;
           pt.Precision  = -1;
@@ -847,7 +846,7 @@ namespace GALDALIA.C
               NamedExpression  nei = new NamedExpression();
               nei.Name = ds.Declaration.Name;
               bei.LeftOperand = nei;
-              bei.Operator = Operator.Assignment;
+              bei.Operator = Operator.Assign;
               bei.RightOperand = ((Initializer)ds.Declaration.Value).Expression;
               fs.Init = bei;
               ds.Declaration.Value = null;

@@ -4,7 +4,7 @@ using System.IO;
 using GALDALIA.Core;
 using GALDALIA.Core.ASTs;
 using GALDALIA.Core.Passes;
-using GALDALIA.Core.Machines;
+using MachineType=GALDALIA.Core.Machines.MachineType;
 using GALDALIA.C;
 
 namespace GALDALIA.C

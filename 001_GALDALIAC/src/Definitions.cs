@@ -50,16 +50,16 @@ namespace GALDALIA.C
 
     public static readonly Operator[] AssignmentOperators = new Operator[] {
         Operator.Assign,
-        Operator.AssignPlus,
-        Operator.AssignMinus,
-        Operator.AssignMultiply,
-        Operator.AssignDivide,
-        Operator.AssignModulo,
-        Operator.AssignShiftLeft,
-        Operator.AssignShiftRight,
-        Operator.AssignAnd,
-        Operator.AssignOr,
-        Operator.AssignXor
+        Operator.AddAssign,
+        Operator.SubtractAssign,
+        Operator.MultiplyAssign,
+        Operator.DivideAssign,
+        Operator.ModuloAssign,
+        Operator.ShiftLeftAssign,
+        Operator.ShiftRightAssign,
+        Operator.BitwiseAndAssign,
+        Operator.BitwiseOrAssign,
+        Operator.XOrAssign
       };
     // the precedence of binary/unary operators / operands
     // descending order (-1 = higher than any unary or binary op):
@@ -83,20 +83,20 @@ namespace GALDALIA.C
 
     private static readonly Operator[][] Precedence = new Operator[][] {
     new Operator[]{Operator.PostIncrement,Operator.PostDecrement},
-    new Operator[]{Operator.PreIncrement,Operator.PreDecrement,Operator.Address,Operator.Pointer,Operator.Plus,Operator.Minus,Operator.BitNot,Operator.Not},
+    new Operator[]{Operator.PreIncrement,Operator.PreDecrement,Operator.Address,Operator.Dereference,Operator.UnaryPlus,Operator.UnaryMinus,Operator.BitwiseNot,Operator.LogicalNot},
     new Operator[]{},
     new Operator[]{Operator.Multiply,Operator.Divide,Operator.Modulo},
     new Operator[]{Operator.Add,Operator.Subtract},
     new Operator[]{Operator.ShiftLeft,Operator.ShiftRight},
     new Operator[]{Operator.Less,Operator.LessOrEqual,Operator.Greater,Operator.GreaterOrEqual},
     new Operator[]{Operator.Equal,Operator.NotEqual},
-    new Operator[]{Operator.And},
-    new Operator[]{Operator.Xor},
-    new Operator[]{Operator.Or},
+    new Operator[]{Operator.BitwiseAnd},
+    new Operator[]{Operator.XOr},
+    new Operator[]{Operator.BitwiseOr},
     new Operator[]{Operator.LogicalAnd},
     new Operator[]{Operator.LogicalOr},
     AssignmentOperators,
-    new Operator[]{Operator.Comma}};
+    new Operator[]{Operator.Coma}};
 
     static Definitions()
     {
@@ -195,34 +195,34 @@ namespace GALDALIA.C
       AddOperator(Operator.LogicalAnd,C.T_logical_and);
       AddOperator(Operator.LogicalOr,C.T_logical_or);
 
-      AddOperator(Operator.And,C.T_bitwise_and);
-      AddOperator(Operator.Or,C.T_bitwise_or);
-      AddOperator(Operator.Xor,C.T_xor);
+      AddOperator(Operator.BitwiseAnd,C.T_bitwise_and);
+      AddOperator(Operator.BitwiseOr,C.T_bitwise_or);
+      AddOperator(Operator.XOr,C.T_xor);
       AddOperator(Operator.PostIncrement,C.T_increment);
       AddOperator(Operator.PostDecrement,C.T_decrement);
 
       AddOperator(Operator.Assign,C.T_assign_plain);
-      AddOperator(Operator.AssignPlus,C.T_assign_add);
-      AddOperator(Operator.AssignMinus,C.T_assign_subtract);
-      AddOperator(Operator.AssignMultiply,C.T_assign_multiply);
-      AddOperator(Operator.AssignDivide,C.T_assign_divide);
-      AddOperator(Operator.AssignModulo,C.T_assign_modulo);
+      AddOperator(Operator.AddAssign,C.T_assign_add);
+      AddOperator(Operator.SubtractAssign,C.T_assign_subtract);
+      AddOperator(Operator.MultiplyAssign,C.T_assign_multiply);
+      AddOperator(Operator.DivideAssign,C.T_assign_divide);
+      AddOperator(Operator.ModuloAssign,C.T_assign_modulo);
 
-      AddOperator(Operator.AssignShiftLeft,C.T_assign_shiftleft);
-      AddOperator(Operator.AssignShiftRight,C.T_assign_shiftright);
-      AddOperator(Operator.AssignAnd,C.T_assign_and);
-      AddOperator(Operator.AssignOr,C.T_assign_or);
-      AddOperator(Operator.AssignXor,C.T_assign_xor);
-      AddOperator(Operator.Comma,C.T_coma);
+      AddOperator(Operator.ShiftLeftAssign,C.T_assign_shiftleft);
+      AddOperator(Operator.ShiftRightAssign,C.T_assign_shiftright);
+      AddOperator(Operator.BitwiseAndAssign,C.T_assign_and);
+      AddOperator(Operator.BitwiseOrAssign,C.T_assign_or);
+      AddOperator(Operator.XOrAssign,C.T_assign_xor);
+      AddOperator(Operator.Coma,C.T_coma);
 
       AddUnaryOperator(Operator.PreIncrement,C.T_increment);
       AddUnaryOperator(Operator.PreDecrement,C.T_decrement);
       AddUnaryOperator(Operator.Address,C.T_address);
-      AddUnaryOperator(Operator.Pointer,C.T_pointer);
-      AddUnaryOperator(Operator.Plus,C.T_add);
-      AddUnaryOperator(Operator.Minus,C.T_subtract);
-      AddUnaryOperator(Operator.BitNot,C.T_bitwise_not);
-      AddUnaryOperator(Operator.Not,C.T_logical_not);
+      AddUnaryOperator(Operator.Dereference,C.T_pointer);
+      AddUnaryOperator(Operator.UnaryPlus,C.T_add);
+      AddUnaryOperator(Operator.UnaryMinus,C.T_subtract);
+      AddUnaryOperator(Operator.BitwiseNot,C.T_bitwise_not);
+      AddUnaryOperator(Operator.LogicalNot,C.T_logical_not);
    }
 
     public static string SimpleStringer(object o) { return o.ToString(); }

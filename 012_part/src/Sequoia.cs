@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using BC;
 using GALDALIA.C;
 using GALDALIA.Core;
 using GALDALIA.Core.ASTs;
@@ -54,7 +53,7 @@ class Sequoia
         (
           Create.Expression
           (
-            Operator.AssignSubtract,
+            Operator.SubtractAssign,
             Create.Expression("t" + i),
             Create.Expression("d")
           )
@@ -74,7 +73,7 @@ class Sequoia
         Create.ForStatement
         (
           Create.Expression(Operator.Assign, Create.Expression("i"), Create.Expression(0)),
-          Create.Expression(Operator.LessThan, Create.Expression("i"), Create.Expression("R")),
+          Create.Expression(Operator.Less, Create.Expression("i"), Create.Expression("R")),
           Create.Expression(Operator.PostIncrement, Create.Expression("i")),
           Create.Statement(Create.Statements(inner_loop))
         )
