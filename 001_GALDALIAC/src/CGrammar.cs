@@ -831,7 +831,8 @@ namespace GALDALIA.C {
         NonTerminal dad         = N_direct_abstract_declarator;
 
         // These forms reuse the direct_declarator reductions. The -1 entries leave an empty slot
-        // where the named form has a part that the abstract form lacks. For _direct_declarator_5
+        // where the named form has a part that the abstract form lacks. For _direct_declarator_2
+        // "dad [ assign ]" leaves the two static slots and the qualifier slot empty. For _direct_declarator_5
         // the four symbols "dad [ * ]" are spread over five positions, with the type-qualifier
         // slot 2 left empty, which matches "dd [ qualifiers * ]".
         this[dad]               =  T_leftparenthesis
@@ -841,7 +842,7 @@ namespace GALDALIA.C {
                                 |  N_direct_abstract_declarator
                                 +  T_leftbracket 
                                 +  O (N_assignment_expression)
-                                +  T_rightbracket                 + X (new Reduction (CParser._direct_declarator_2), new[] { 0, 1, -1, 2, 3 })
+                                +  T_rightbracket                 + X (new Reduction (CParser._direct_declarator_2), new[] { 0, 1, -1, -1, -1, 2, 3 })
 
                                 |  O (N_direct_abstract_declarator)
                                 +  T_leftbracket
@@ -901,11 +902,11 @@ namespace GALDALIA.C {
 
         NonTerminal dl                          =  N_designator_list;
 
-        // Designators chain without separators, so "[1].a[2]" is three items. The {0, 2} map is
-        // used here even though the rule has only two symbols.
+        // Designators chain without separators, so "[1].a[2]" is three items, each appended by
+        // the {0, 1} map.
         this[dl]                                =  N_designator               + Common.RCreateList
                                                 |  dl 
-                                                +  N_designator               + X (Common.RAddToList, new[] { 0, 2 });
+                                                +  N_designator               + X (Common.RAddToList, new[] { 0, 1 });
 
         this[N_designator]                      =  T_leftbracket
                                                 +  N_constant_expression

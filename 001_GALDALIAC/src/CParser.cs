@@ -742,7 +742,7 @@ namespace GALDALIA.C
     {
       FieldDesignator result = new FieldDesignator();
 
-      result.Field = ObjectToTerminalValue(a[0]);
+      result.Field = ObjectToTerminalValue(a[1]);
       return result;
     }
 

@@ -294,7 +294,7 @@ namespace GALDALIA.C
 			string qs=RenderAbstractTypeQualifiers(et);
 			es=qs+"enum "+et.Name+NewLine+Indent+"{";
 			Indentation++;
-			es+=Definitions.Join(et.Item,new Stringer(IndentedEnumerationItemStringer),NewLine);
+			es+=Definitions.Join(et.Item,new Stringer(IndentedEnumerationItemStringer),","+NewLine);
 			Indentation--;
 			return es+NewLine+Indent+"}"+PrependedCurrentTypeValue;
 		}
@@ -375,7 +375,8 @@ namespace GALDALIA.C
 		}
 		public override string RenderNamedType(NamedType nt) 
 		{
-			return String.Format("{0}{1}{2}",RenderAbstractTypeQualifiers(nt),nt.Name,PrependedCurrentTypeValue);
+			string ts=nt.Type==NameTypes.Structure?"struct ":nt.Type==NameTypes.Union?"union ":nt.Type==NameTypes.Enumeration?"enum ":String.Empty;
+			return String.Format("{0}{1}{2}{3}",RenderAbstractTypeQualifiers(nt),ts,nt.Name,PrependedCurrentTypeValue);
 		}
 		protected string RenderAbstractTypeQualifiers(AbstractType t)
 		{
