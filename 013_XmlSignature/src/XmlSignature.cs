@@ -127,8 +127,9 @@ Copyright (c) 2002 Example Lab
 
     d = new XmlDocument();
     XmlValidatingReader r = new XmlValidatingReader(new XmlTextReader(new StreamReader(f)));
-    // With no resolver, external DTDs or entities are not fetched while loading.
-    r.XmlResolver = null;
+    // A resolver that holds nothing keeps external DTDs or entities from being fetched while
+    // loading; a null one would also make the reader ignore the schema added below.
+    r.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver(System.Xml.Resolvers.XmlKnownDtds.None);
 
     Console.Error.WriteLine("Loading schema...");
     r.Schemas.Add(XmlSchema.Read(new StreamReader(xsd), new ValidationEventHandler(handler)));
