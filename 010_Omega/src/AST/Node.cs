@@ -75,7 +75,7 @@ namespace Omega.AST {
 
         //Logic
         public static Node operator ! (Node n) {
-            return new Not(n);
+            return new Not((Expression)n);
         }
         public static Node operator | (Node l, Node r) {
             return new Or(l, r);
@@ -137,9 +137,9 @@ namespace Omega.AST {
     }
 
     public class And : Binary {
-        public And(Node L, Node R) : base(L, R) {}
+        public And(Node L, Node R) : base((Expression)L, (Expression)R) {}
     }
     public class Or : Binary {
-        public Or(Node L, Node R) : base(L, R) {}
+        public Or(Node L, Node R) : base((Expression)L, (Expression)R) {}
     }
 }
