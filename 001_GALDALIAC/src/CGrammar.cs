@@ -832,9 +832,9 @@ namespace GALDALIA.C {
 
         // These forms reuse the direct_declarator reductions. The -1 entries leave an empty slot
         // where the named form has a part that the abstract form lacks. For _direct_declarator_2
-        // "dad [ assign ]" leaves the two static slots and the qualifier slot empty. For _direct_declarator_5
-        // the four symbols "dad [ * ]" are spread over five positions, with the type-qualifier
-        // slot 2 left empty, which matches "dd [ qualifiers * ]".
+        // "dad [ assign ]" leaves the two static slots and the qualifier slot empty. For
+        // _direct_declarator_5 the four symbols "dad [ * ]" are spread over five positions, with
+        // the type-qualifier slot 2 left empty, which matches "dd [ qualifiers * ]".
         this[dad]               =  T_leftparenthesis
                                 +  N_abstract_declarator
                                 +  T_rightparenthesis             + X (Common.RShortCut, new[] { 1 })
