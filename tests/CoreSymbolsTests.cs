@@ -61,8 +61,9 @@ namespace Tests
 			string path = Path.GetTempFileName();
 			File.WriteAllText(path, text);
 			string s = "";
-			foreach (Terminal t in new TestLexer().Execute(path))
-				s += t.Name + ":" + t.Value + " ";
+			Sequence tokens = new TestLexer().Execute(path);
+			for (int i = 0; i < tokens.Count; i++)
+				s += tokens[i].Name + ":" + ((Terminal)tokens[i]).Value + " ";
 			return s;
 		}
 

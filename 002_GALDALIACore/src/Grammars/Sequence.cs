@@ -9,7 +9,7 @@ namespace GALDALIA.Core.Grammars
 	/// A sequence of symbols: the right-hand side of an alternative, or the tokens of a lexed file.
 	/// </summary>
 	[Serializable]
-	public class Sequence : IEnumerable
+	public class Sequence
 	{
 		protected ArrayList l;
 		public Sequence() {l= new ArrayList();}
@@ -33,7 +33,6 @@ namespace GALDALIA.Core.Grammars
 				n+= (s is VirtualSymbol) ? ((VirtualSymbol) s).Sequence.DeepCount : 1;
 			return n;
 		}}
-		public IEnumerator GetEnumerator() {return l.GetEnumerator();}
 		public static implicit operator Sequence(Symbol s) {return new Sequence(s);}
 		public static Sequence operator +(Sequence a, Sequence b)
 		{
