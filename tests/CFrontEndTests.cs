@@ -37,6 +37,10 @@ namespace Tests
 			Assert.Contains("struct point corners[2]", text);
 			Assert.Contains("\tRED,\r\n\tGREEN = 2,\r\n\tBLUE\r\n} paint = GREEN;", text);
 			Assert.Contains("s = sizeof(int (*)[10]) + i + (int)sizeof(s);", text);
+			Assert.Contains("enum side\r\n{\tLEFT,\r\n\tRIGHT\r\n};", text);
+			Assert.Contains("pairs[3] = {\r\n\t[1] = {\r\n\t\t.b = 4,\r\n\t},\r\n\t[0].a = 3,", text);
+			Assert.Contains("float f = 2.0F;\r\n\r\ndouble h = 1 / 2.0;", text);
+			Assert.Contains("void vla(int, int [*]);", text);
 
 			Process gcc = Process.Start(new ProcessStartInfo("gcc", "-fsyntax-only -x c out.c") { WorkingDirectory = folder, RedirectStandardError = true });
 			string errors = gcc.StandardError.ReadToEnd();

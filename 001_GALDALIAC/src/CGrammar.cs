@@ -839,7 +839,7 @@ namespace GALDALIA.C {
                                 +  N_abstract_declarator
                                 +  T_rightparenthesis             + X (Common.RShortCut, new[] { 1 })
 
-                                |  N_direct_abstract_declarator
+                                |  O (N_direct_abstract_declarator)
                                 +  T_leftbracket 
                                 +  O (N_assignment_expression)
                                 +  T_rightbracket                 + X (new Reduction (CParser._direct_declarator_2), new[] { 0, 1, -1, -1, -1, 2, 3 })

@@ -442,6 +442,10 @@ namespace GALDALIA.C
       ArrayList  ret  = new ArrayList();
       AbstractSemanticElement  d;
       
+      // A declaration without declarators, such as struct s { int a; };, keeps its type in one
+      // unnamed declaration.
+      if (stda.Count == 0)
+        stda.Add(new Declaration());
       // Each declarator gets its own copy of the specifier handling, so in typedef int A, B both A
       // and B become type names.
       foreach (Declaration d1 in stda)
@@ -564,7 +568,7 @@ namespace GALDALIA.C
       // The grammar places 'static' either before or after the qualifiers, never in both places.
       Debug.Assert(a[2] == null || a[4] == null);       // 'static' may be set once
       
-      Declaration result = (Declaration)a[0];
+      Declaration result = ObjectToDeclaration(a[0]);
       ArrayType al = new ArrayType();
 
       Definitions.SetQualifiers(al, a[3]);
@@ -580,7 +584,7 @@ namespace GALDALIA.C
 
     public  static     object             _direct_declarator_5   (object[] a)                // Array declarator, dimension unknown (* only)
     {
-      Declaration result = (Declaration)a[0];
+      Declaration result = ObjectToDeclaration(a[0]);
       AbstractType  at   = new ArrayType();
 
       ((ArrayType)at).Dimension     = new AbstractExpression[1];

@@ -37,7 +37,7 @@ namespace GALDALIA.C
 		{
 			return String.Format("[{0}]",RenderAbstractExpression(id.Index));
 		}
-		public override string RenderInitializer(Initializer i)
+		protected string RenderDesignation(AbstractInitializer i)
 		{
 			string d=String.Empty;
 			if(i.Designator!=null)
@@ -47,7 +47,11 @@ namespace GALDALIA.C
 			}
 			// The " = " separator is written only when at least one designator is present, as in
 			// ".x = 1".
-			return String.Format("{0}{1}{2}",d,(d==String.Empty?d:" = "),RenderAbstractExpression(i.Expression));
+			return String.Format("{0}{1}",d,(d==String.Empty?d:" = "));
+		}
+		public override string RenderInitializer(Initializer i)
+		{
+			return RenderDesignation(i)+RenderAbstractExpression(i.Expression);
 		}
 		public override string RenderInitializerList(InitializerList il)
 		{
@@ -66,7 +70,7 @@ namespace GALDALIA.C
 				Indentation--;
 				s+=Indent+"}";
 			}
-			return s;
+			return RenderDesignation(il)+s;
 		}
 		public override string RenderNamedExpression(NamedExpression e)
 		{
@@ -90,6 +94,9 @@ namespace GALDALIA.C
 		{
 			// "G17" keeps enough digits for the double value to round-trip.
 			string s=c.Value.ToString("G17");
+			// A whole value such as 2 keeps a point, so it stays a floating constant.
+			if(s.IndexOfAny(new char[]{'.','E'})<0)
+				s+=".0";
 			if(c.Precision!=((MachineType)Definitions.RT_double).Precision)
 				if(c.Precision==((MachineType)Definitions.RT_float).Precision)
 					s+="F";

@@ -12,6 +12,14 @@ point_t origin = { .x = 0, .y = 0 };
 int grid[2][2] = { [0][1] = 1, [1][0] = 2 };
 struct point corners[2] = { [1].x = 5 };
 struct outer { struct point p; } nest = { .p.x = 1 };
+struct pair;
+struct pair { int a; int b; };
+enum side { LEFT, RIGHT };
+struct pair pairs[3] = { [1] = { .b = 4 }, [0].a = 3 };
+float f = 2.0f;
+double h = 1 / 2.0;
+int first(int v[], int *[3]);
+void vla(int, int[*]);
 
 // adds two numbers
 static int add(int a, int b)
@@ -61,5 +69,9 @@ int main(void)
 end:
 	i = apply(add, *p);
 	s = sizeof(int (*)[10]) + i + (int)sizeof s;
+	{
+		struct local { int z; };
+		s += (int)sizeof(int[4]) + (int[]){ 7, RIGHT }[1];
+	}
 	return s ? s : pt.x - (e - RED);
 }
