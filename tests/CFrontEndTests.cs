@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using GALDALIA.C;
@@ -41,6 +42,9 @@ namespace Tests
 			Assert.Contains("pairs[3] = {\r\n\t[1] = {\r\n\t\t.b = 4,\r\n\t},\r\n\t[0].a = 3,", text);
 			Assert.Contains("float f = 2.0F;\r\n\r\ndouble h = 1 / 2.0;", text);
 			Assert.Contains("void vla(int, int [*]);", text);
+			Assert.Contains("unsigned int ul = 10U;\r\n\r\nint wide = 3000000000LL;\r\n\r\nunsigned int hex = 0x1fU;", text);
+			Assert.Contains("const char * quote = \"say \\\"hi\\\"?\";", text);
+			Assert.Contains("void rows(int n, int (* m)[*]);", text);
 
 			Process gcc = Process.Start(new ProcessStartInfo("gcc", "-fsyntax-only -x c out.c") { WorkingDirectory = folder, RedirectStandardError = true });
 			string errors = gcc.StandardError.ReadToEnd();
@@ -95,6 +99,21 @@ namespace Tests
 		{
 			BCException e = Assert.Throws<BCException>(() => Parse(source));
 			Assert.Contains(message, e.Message);
+		}
+
+		[Fact]
+		public void ImaginaryTypesAndRealConstantsRenderAsCUnderAnyCulture()
+		{
+			Elements e = Parse("float _Imaginary fi;\nlong double _Imaginary li;\ndouble h = 0.5;\n");
+			string path = Path.GetTempFileName();
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try { new CRenderer(path).Execute(ref e); }
+			finally { CultureInfo.CurrentCulture = culture; }
+			string text = File.ReadAllText(path);
+			Assert.Contains("float _Imaginary fi;", text);
+			Assert.Contains("double _Imaginary li;", text);
+			Assert.Contains("double h = 0.5;", text);
 		}
 
 		class PathWalker : Walker

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 using GALDALIA.Core.Grammars.Symbols;
 using GALDALIA.Core.Lexers;
@@ -43,13 +44,13 @@ namespace GALDALIA.C
 
             string[] sign_tags = { string.Empty, "u", "U" }, size_tags = { string.Empty, "l", "L", "ll", "LL" };
             string no_greedy = @"(?![lLuU])";
-            // Adds each non-empty sign and size pair as a suffix alternative, for example "u",
-            // "ul" and "ULL". The trailing (?![lLuU]) makes a shorter suffix fail when more suffix
+            // Adds each non-empty sign and size pair in both orders as a suffix alternative, for
+            // example "u", "ul", "lu" and "ULL". The trailing (?![lLuU]) makes a shorter suffix fail when more suffix
             // letters follow, so "1lu" cannot stop after "l".
             foreach (string sign_tag in sign_tags) foreach (string size_tag in size_tags) if ((sign_tag + size_tag) != string.Empty)
                 {
                     if (integer_suffix.IndexOf("|" + sign_tag + size_tag + no_greedy + "|") < 0) integer_suffix += sign_tag + size_tag + no_greedy + "|";
-                    else if (integer_suffix.IndexOf("|" + size_tag + sign_tag + no_greedy + "|") < 0) integer_suffix += size_tag + sign_tag + no_greedy + "|";
+                    if (integer_suffix.IndexOf("|" + size_tag + sign_tag + no_greedy + "|") < 0) integer_suffix += size_tag + sign_tag + no_greedy + "|";
                 }
             // Drops the leading and trailing "|" and makes the whole group optional, turning
             // "|l(?!..)|L(?!..)|" into "(l(?!..)|L(?!..))?".
@@ -72,10 +73,10 @@ namespace GALDALIA.C
             string exponent_part_h = string.Format(@"([pP][-+]?{0})", digit_seq_d);
             this[C.T_floating_hexadecimal] = string.Format(@"{0}({2}{3}|{1}{3})[flFL]?", integer_prefix, digit_seq_h, fractional_constant_h, exponent_part_h);
 
-            string escape_sequence = @"'?abfnrtv";
+            string escape_sequence = @"'""?abfnrtv";
             // Octal escapes take one to three digits, while hex escapes take any number of digits.
             string char_const_common = string.Format(@"|\\{0}{{1,3}}|\\x{1}+|\\\\|{2}", digit_o, digit_h, universalcharactername);
-            foreach (char x in escape_sequence) char_const_common += string.Format(@"|\\{0}", x);
+            foreach (char x in escape_sequence) char_const_common += string.Format(@"|\\{0}", Regex.Escape(x.ToString()));
             string c_char = string.Format(@"([^\'\\\n]{0})", char_const_common);
             this[C.T_character] = string.Format(@"L?'{0}+'", c_char);
             string s_char = string.Format(@"([^\{0}\\\n]{1})", "\"", char_const_common);

@@ -227,11 +227,11 @@ namespace GALDALIA.C
       if (t.IsA(C.T_integer))
       {
         string s = t.Value.ToLower();
-        // Sign rule: a literal starting with "0" (octal, hex or plain zero) gets DontKnow, so its
-        // signedness is settled later by range; otherwise any 'u' makes it Unsigned. Example:
-        // "0x1Fu" gives DontKnow, "12u" gives Unsigned, "12" gives Signed.
-        IntegerType.SignType st = s.StartsWith("0")      ? IntegerType.SignType.DontKnow :
-                                  (s.IndexOf("u") >= 0)  ? IntegerType.SignType.SignUnsigned :
+        // Sign rule: any 'u' makes it Unsigned; otherwise a literal starting with "0" (octal, hex
+        // or plain zero) gets DontKnow, so its signedness is settled later by range. Example:
+        // "0x1Fu" and "12u" give Unsigned, "0x1F" gives DontKnow, "12" gives Signed.
+        IntegerType.SignType st = (s.IndexOf("u") >= 0)  ? IntegerType.SignType.SignUnsigned :
+                                  s.StartsWith("0")      ? IntegerType.SignType.DontKnow :
                                                            IntegerType.SignType.SignSigned;
         // "ll" is tested before "l" so that "10ll" sets only ksl; ksi is true only when a single
         // 'l' appears without "ll".
@@ -250,14 +250,14 @@ namespace GALDALIA.C
           if (it == null)
             throw new BCException(Core.Exceptions.ExceptionType.Application, Code.bc_002);
 
-        // A long or long long suffix raises the precision to that type's; with no suffix the
-        // smallest precision that holds the value is kept. The sign choice from above carries into
-        // the final lookup.
+        // A long or long long suffix raises the precision to at least that type's; with no suffix
+        // the smallest precision that holds the value is kept. The sign choice from above carries
+        // into the final lookup.
         int p = it.Precision;
         if (ksl)
-          p = Definitions.IT_signed_long_long_int.Precision;
+          p = Math.Max(p, Definitions.IT_signed_long_long_int.Precision);
         else if (ksi)
-          p = Definitions.IT_signed_long_int.Precision;
+          p = Math.Max(p, Definitions.IT_signed_long_int.Precision);
         it = IntegerType.Get(p, st);
         
         IntegerConstant result = new IntegerConstant();
@@ -588,10 +588,7 @@ namespace GALDALIA.C
       AbstractType  at   = new ArrayType();
 
       ((ArrayType)at).Dimension     = new AbstractExpression[1];
-      // Unlike the other array declarator, the existing type goes under the new array here, and
-      // then the array becomes the declaration's type.
-      SetType(ref at, result.Type);
-      result.Type = at;
+      SetType(ref result.Type, at);
       
       Definitions.SetQualifiers(at, a[2]);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using GALDALIA.Core;
 using GALDALIA.Core.ASTs;
@@ -25,8 +26,8 @@ namespace GALDALIA.C
 			FlatInitializerList=0;
 			// The file at path f is created or overwritten with the whole rendered program.
 			StreamWriter wr=new StreamWriter(f);
-			wr.Write(RenderElements(e));
-			wr.Close();
+			try { wr.Write(RenderElements(e)); }
+			finally { wr.Close(); }
 		}
 		protected string Indent { get { return new string('\t',Indentation); } }
 		public override string RenderFieldDesignator(FieldDesignator fd)
@@ -92,8 +93,9 @@ namespace GALDALIA.C
 		}
 		public override string RenderRealConstant(RealConstant c)
 		{
-			// "G17" keeps enough digits for the double value to round-trip.
-			string s=c.Value.ToString("G17");
+			// "G17" keeps enough digits for the double value to round-trip, and the invariant culture
+			// keeps the point whatever the locale.
+			string s=c.Value.ToString("G17",CultureInfo.InvariantCulture);
 			// A whole value such as 2 keeps a point, so it stays a floating constant.
 			if(s.IndexOfAny(new char[]{'.','E'})<0)
 				s+=".0";

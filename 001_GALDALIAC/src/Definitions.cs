@@ -171,9 +171,9 @@ namespace GALDALIA.C
       AddType(Definitions.CT_double,"double","_Complex");
       AddType(Definitions.CT_long_double,"long","double","_Complex");
 
-      AddType(Definitions.CT_float,"float","_Imaginery");
-      AddType(Definitions.CT_double,"double","_Imaginery");
-      AddType(Definitions.CT_long_double,"long","double","_Imaginary");
+      AddType(ImaginaryType.Get(32),"float","_Imaginary");
+      AddType(ImaginaryType.Get(64),"double","_Imaginary");
+      AddType(ImaginaryType.Get(64),"long","double","_Imaginary");
       
       AddOperator(Operator.Add,C.T_add);
       AddOperator(Operator.Subtract,C.T_subtract);

@@ -20,6 +20,11 @@ float f = 2.0f;
 double h = 1 / 2.0;
 int first(int v[], int *[3]);
 void vla(int, int[*]);
+unsigned long ul = 10lu;
+long wide = 3000000000l;
+unsigned hex = 0x1Fu;
+const char *quote = "say \"hi\"?";
+void rows(int n, int (*m)[*]);
 
 // adds two numbers
 static int add(int a, int b)
