@@ -100,5 +100,26 @@ namespace Tests
 			((Log)g.state).Add("declared");
 			Assert.Equal("A", p.Parse(tokens, ref g.state));
 		}
+
+		/// <summary>
+		/// S -> [a [b d]] c: the reduction takes one slot per symbol, the optional ones included.
+		/// </summary>
+		class NestedOptionalGrammar : Grammar
+		{
+			public NestedOptionalGrammar()
+			{
+				this[S] = O(T("_a") + O(T("_b") + T("_d"))) + T("_c") + X(Slots, 0, 1, 2, 3);
+			}
+			static object Slots(object[] x) => x;
+		}
+
+		[Fact]
+		public void ASkippedOptionalPartLeavesEmptyTheSlotsOfItsNestedParts()
+		{
+			NestedOptionalGrammar g = new NestedOptionalGrammar();
+			Parser p = new Parser(g.S, new FA(new FA(g)));
+			Terminal c = new Terminal("_c", "c");
+			Assert.Equal(new object[] { null, null, null, c }, (object[])p.Parse(new Sequence(c)));
+		}
 	}
 }

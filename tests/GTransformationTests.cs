@@ -17,8 +17,11 @@ namespace Tests
 			Assert.Contains("public abstract class AbstractRenderer : Pass {", unit);
 			Assert.Contains(
 				"protected virtual void VisitBinaryExpression(GALDALIA.Core.ASTs.BinaryExpression _, object o) {\n" +
-				"            this.VisitAbstractNode(_.LeftOperand, o);\n" +
-				"            this.VisitAbstractNode(_.RightOperand, o);\n", unit);
+				"            if ((_.LeftOperand != null)) {\n" +
+				"                this.VisitAbstractNode(_.LeftOperand, o);\n" +
+				"            }\n" +
+				"            if ((_.RightOperand != null)) {\n" +
+				"                this.VisitAbstractNode(_.RightOperand, o);\n", unit);
 			string render = unit.Substring(unit.IndexOf("public virtual string RenderAbstractNode("));
 			Assert.Contains("if (_ is GALDALIA.Core.ASTs.AbstractStatement) {\n" +
 				"                return this.RenderAbstractStatement(((GALDALIA.Core.ASTs.AbstractStatement)(_)));", render);

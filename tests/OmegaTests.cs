@@ -80,6 +80,13 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SquaringAVariableIsNotLinear()
+		{
+			Variable x = new Variable("x");
+			Assert.Throws<InvalidOperationException>(() => x * (2 * x));
+		}
+
+		[Fact]
 		public void AVariableTupleCountsFromOne()
 		{
 			VariableTuple t = Interval(0, 1).Tuple;

@@ -12,9 +12,10 @@ namespace time
 
             ProcessStartInfo psi = new ProcessStartInfo();
 
-            // Skips the program name and the space after it in the raw command line, so quoting is
-            // passed on unchanged. For "time.exe dir /b", offset is 9, leaving "dir /b".
-            int offset = Environment.GetCommandLineArgs()[0].Length + 1;
+            // Skips the program name, its quote marks if it has them, and the space after it in the
+            // raw command line, so quoting is passed on unchanged. For "time.exe dir /b", offset is
+            // 9, leaving "dir /b".
+            int offset = Environment.GetCommandLineArgs()[0].Length + (Environment.CommandLine.StartsWith("\"") ? 3 : 1);
             psi.FileName = "cmd.exe";
             psi.Arguments = "/c " +
                 (Environment.CommandLine.Length > offset

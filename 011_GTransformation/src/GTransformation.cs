@@ -138,22 +138,27 @@ namespace GTransformation
 			}
 			else
 			{
-				// Instance fields of any visibility are included; a field typed as a node goes
-				// through VisitAbstractNode so it gets dispatched again to its runtime type.
+				// Instance fields of any visibility are included; a field typed as a node, the root
+				// type included, goes through VisitAbstractNode when set, so it gets dispatched again
+				// to its runtime type.
 				foreach (FieldInfo fi in t.GetFields(BindingFlags.NonPublic|
 													 BindingFlags.Public|
 													 BindingFlags.Instance
 					))
 				{
-					if(fi.FieldType.IsSubclassOf(typeof(AbstractNode)))
+					if(typeof(AbstractNode).IsAssignableFrom(fi.FieldType))
 						blocks.Add(
-							Make.Statement(
-								Make.Invoke(Make.This,"VisitAbstractNode",
-									Make.Expressions(Make.FieldReference(Make.VariableReference("_"),fi.Name),
-										Make.VariableReference("o")
-									)))
+							Make.If(
+								Make.FieldReference(Make.VariableReference("_"),fi.Name)!=Make.Constant(null),
+								Make.Statements(
+									Make.Statement(
+										Make.Invoke(Make.This,"VisitAbstractNode",
+											Make.Expressions(Make.FieldReference(Make.VariableReference("_"),fi.Name),
+												Make.VariableReference("o")
+											)))),
+								Make.Statements())
 							);
-					else if(fi.FieldType.IsArray && fi.FieldType.GetElementType().IsSubclassOf(typeof(AbstractNode)))
+					else if(fi.FieldType.IsArray && typeof(AbstractNode).IsAssignableFrom(fi.FieldType.GetElementType()))
 
 						blocks.Add(
 							Make.If(

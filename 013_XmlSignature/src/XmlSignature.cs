@@ -132,7 +132,9 @@ Copyright (c) 2002 Example Lab
     r.XmlResolver = new System.Xml.Resolvers.XmlPreloadedResolver(System.Xml.Resolvers.XmlKnownDtds.None);
 
     Console.Error.WriteLine("Loading schema...");
-    r.Schemas.Add(XmlSchema.Read(new StreamReader(xsd), new ValidationEventHandler(handler)));
+    StreamReader sr = new StreamReader(xsd);
+    r.Schemas.Add(XmlSchema.Read(sr, new ValidationEventHandler(handler)));
+    sr.Close();
     
     // Validation problems only go to stderr through the handler, so loading continues past them.
     r.ValidationEventHandler += new ValidationEventHandler(handler);
@@ -140,6 +142,7 @@ Copyright (c) 2002 Example Lab
 
     Console.Error.WriteLine("Loading document...");
     d.Load(r);
+    r.Close();
 
     nm = new XmlNamespaceManager(d.NameTable);
     // XPath needs the document's prefix bound in the manager. Every query below builds its names

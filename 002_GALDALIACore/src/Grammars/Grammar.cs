@@ -50,10 +50,10 @@ namespace GALDALIA.Core.Grammars
 				// of s & a[1..] consisting of physical symbols only.
 				// We process this suffix after marking all symbols in it
 				// as '['s for the relations.
-				for (int j= 0; j < s.Count; j++) x[i+j]= -1;
+				for (int j= 0; j < s.DeepCount; j++) x[i+j]= -1;
 				// Second branch leaves the optional part out: its DeepCount slots stay -1, and the
 				// scan resumes past them in x.
-				ProcessAlternatives(a.Tail(1), ar, i + s.Count, c, ci, x, ref r);
+				ProcessAlternatives(a.Tail(1), ar, i + s.DeepCount, c, ci, x, ref r);
 			}
 		}
 		// Setter with the expansion of virtual symbols:

@@ -20,9 +20,9 @@ namespace Omega.AST {
             Coefficient cl = l.AsCoefficient;
             Coefficient cr = r.AsCoefficient;
 
-            // Two terms bound to different variables throw; a constant on either side keeps the
-            // result to a single scaled variable.
-            if(!cl.IsConstant && !cr.IsConstant && !cl.Variable.Equals(cr.Variable))
+            // Two terms bound to variables throw, since their product is not linear; a constant on
+            // either side keeps the result to a single scaled variable.
+            if(!cl.IsConstant && !cr.IsConstant)
                 throw new InvalidOperationException();
 
             Variable x = null;
