@@ -45,8 +45,8 @@ namespace GALDALIA.C
             string[] sign_tags = { string.Empty, "u", "U" }, size_tags = { string.Empty, "l", "L", "ll", "LL" };
             string no_greedy = @"(?![lLuU])";
             // Adds each non-empty sign and size pair in both orders as a suffix alternative, for
-            // example "u", "ul", "lu" and "ULL". The trailing (?![lLuU]) makes a shorter suffix fail when more suffix
-            // letters follow, so "1lu" cannot stop after "l".
+            // example "u", "ul", "lu" and "ULL". The trailing (?![lLuU]) makes a shorter suffix fail
+            // when more suffix letters follow, so "1lu" cannot stop after "l".
             foreach (string sign_tag in sign_tags) foreach (string size_tag in size_tags) if ((sign_tag + size_tag) != string.Empty)
                 {
                     if (integer_suffix.IndexOf("|" + sign_tag + size_tag + no_greedy + "|") < 0) integer_suffix += sign_tag + size_tag + no_greedy + "|";
