@@ -266,9 +266,6 @@ namespace GALDALIA.C
 		public static NonTerminal N_statement = new NonTerminal("_statement");
 		public static NonTerminal N_parenthesized_expression = new NonTerminal("_parenthesized_expression");
 		public static NonTerminal N_if_header = new NonTerminal("_if_header");
-		/// <summary>
-		/// This declaration only names the rule. The code shown gives it no productions.
-		/// </summary>
 		public static NonTerminal N_left_recursive_header = new NonTerminal("_left_recursive_header");
 		public static NonTerminal N_simple_statement = new NonTerminal("_simple_statement");
 		public static NonTerminal N_open_statement = new NonTerminal("_open_statement");

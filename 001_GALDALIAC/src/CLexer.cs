@@ -23,7 +23,7 @@ namespace GALDALIA.C
 
         #endregion
 
-        #region Overriden members
+        #region Overridden members
 
         protected override void Configure()
         {

@@ -152,7 +152,7 @@ namespace GALDALIA.C
         {
           // typedef swaps the Declaration for a TypeDefinition through the ref parameter. A caller
           // must use d after this call, not its own earlier reference.
-          Debug.Assert(d is Declaration && ((Declaration)d).Value == null && ((AbstractLinkableElement)(Declaration)d).Linkage == Linkage.None && ((Declaration)d).Storage == Storage.Automatic);
+          Debug.Assert(d is Declaration && ((Declaration)d).Value == null && ((Declaration)d).Linkage == Linkage.None && ((Declaration)d).Storage == Storage.Automatic);
           TypeDefinition td = new TypeDefinition();
           td.Name = d.Name;
           td.Type = d.Type;
@@ -284,7 +284,7 @@ namespace GALDALIA.C
         };
         // The text is parsed with the invariant culture so '.' is always the decimal separator,
         // whatever the machine's locale.
-        rc.Value = (double)double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
+        rc.Value = double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
         rc.Precision = rt.Precision;
         // A value outside the range of the chosen real type, such as a float literal too large for
         // float, is rejected.

@@ -5,7 +5,6 @@ using System.IO;
 using GALDALIA.Core;
 using GALDALIA.Core.ASTs;
 using GALDALIA.Core.Passes;
-using MachineType=GALDALIA.Core.Machines.MachineType;
 using GALDALIA.C;
 
 namespace GALDALIA.C
@@ -84,10 +83,10 @@ namespace GALDALIA.C
 				s+="U";
 			// L or LL is added only when Precision is wider than signed int and matches long or
 			// long long exactly.
-			if(c.Precision>((MachineType)Definitions.IT_signed_int).Precision)
-				if(c.Precision==((MachineType)Definitions.IT_signed_long_int).Precision)
+			if(c.Precision>Definitions.IT_signed_int.Precision)
+				if(c.Precision==Definitions.IT_signed_long_int.Precision)
 					s+="L";
-				else if(c.Precision==((MachineType)Definitions.IT_signed_long_long_int).Precision)
+				else if(c.Precision==Definitions.IT_signed_long_long_int.Precision)
 					s+="LL";
 			return s;
 		}
@@ -99,10 +98,10 @@ namespace GALDALIA.C
 			// A whole value such as 2 keeps a point, so it stays a floating constant.
 			if(s.IndexOfAny(new char[]{'.','E'})<0)
 				s+=".0";
-			if(c.Precision!=((MachineType)Definitions.RT_double).Precision)
-				if(c.Precision==((MachineType)Definitions.RT_float).Precision)
+			if(c.Precision!=Definitions.RT_double.Precision)
+				if(c.Precision==Definitions.RT_float.Precision)
 					s+="F";
-				else if(c.Precision==((MachineType)Definitions.RT_long_double).Precision)
+				else if(c.Precision==Definitions.RT_long_double.Precision)
 					s+="L";
 			return s;
 		}				

@@ -3,8 +3,8 @@ using GALDALIA.Core.Lexers;
 namespace GALDALIA.X
 {
 	/// <summary>
-	/// Maps each terminal to its regex; "_whitespace" has no grammar terminal, so presumably those
-	/// matches are skipped rather than parsed.
+	/// Maps each terminal to its regex; "_whitespace" has no grammar terminal, so those matches
+	/// are skipped rather than parsed.
 	/// </summary>
 	internal sealed class ELexer : Lexer
 	{

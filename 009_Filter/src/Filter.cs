@@ -18,7 +18,7 @@ namespace Filter
 				// matched text.
 				if(m.Captures.Count > 0)
 				{
-					object[] matched = new object[unchecked((uint)m.Captures.Count)];
+					object[] matched = new object[m.Captures.Count];
 
 					for(int i = 0; i < matched.Length; ++i)
 					{

@@ -15,7 +15,7 @@ namespace GTransformation
 		/// Returns the subclass list for t, creating and storing an empty one on first use; after
 		/// that call, h.Contains(t) is true even if nothing is ever added.
 		/// </summary>
-		private static ArrayList D(Type t)
+		private static ArrayList Subclasses(Type t)
 		{
 			ArrayList l;
 			if(h.Contains(t))
@@ -32,7 +32,7 @@ namespace GTransformation
 		{
 			Console.WriteLine("{0}{1}",new string('\t',i),t.Name);
 
-			foreach (Type sub in D(t))
+			foreach (Type sub in Subclasses(t))
 				Print(sub,i+1);
 		}
 
@@ -46,7 +46,7 @@ namespace GTransformation
 			{
 				Type b=t.BaseType;
 				if(b!=typeof(object))
-					D(b).Add(t);
+					Subclasses(b).Add(t);
 			}
 
 			GeneratePasses();
@@ -64,7 +64,7 @@ namespace GTransformation
 		/// Recursion adds every subtype's Visit method ahead of the method for t itself, so the
 		/// members come out depth-first with children first.
 		/// </summary>
-		static CodeTypeMember[] GenerateWalkerTypeMemebers(Type t)
+		static CodeTypeMember[] GenerateWalkerTypeMembers(Type t)
 		{
 			ArrayList members=new ArrayList();
 			ArrayList blocks=new ArrayList();
@@ -112,11 +112,11 @@ namespace GTransformation
 				}
 
 				s=Make.Statement(Make.Invoke(Make.VariableReference("System.Diagnostics.Debug"),"Assert",Make.Expressions(Make.Constant(false),Make.Constant(string.Format("invalid {0}",t.Name)))));
-				foreach (Type sub in D(t))
+				foreach (Type sub in Subclasses(t))
 				{
-					members.AddRange(GenerateWalkerTypeMemebers(sub));
+					members.AddRange(GenerateWalkerTypeMembers(sub));
 					// Each subtype wraps the previous statement as its else branch, so the last
-					// subtype in D(t) is tested first and the Debug.Assert(false) fallback sits
+					// subtype in Subclasses(t) is tested first and the Debug.Assert(false) fallback sits
 					// innermost, reached only when no subtype matches.
 					s=Make.If(Make.Snippet(string.Format("_ is {0}",sub.FullName)),
 						Make.Statements(
@@ -199,7 +199,7 @@ namespace GTransformation
 			return nmembers;
 		}
 
-		static CodeTypeMember[] GenerateRendererTypeMemebers(Type t)
+		static CodeTypeMember[] GenerateRendererTypeMembers(Type t)
 		{
 			ArrayList members=new ArrayList();
 			
@@ -209,9 +209,9 @@ namespace GTransformation
 					Make.Statement(Make.Invoke(Make.VariableReference("System.Diagnostics.Debug"),"Assert",Make.Expressions(Make.Constant(false),Make.Constant(string.Format("invalid {0}",t.Name)))))
 					,Make.Return(Make.Constant(null)));
 
-				foreach (Type sub in D(t))
+				foreach (Type sub in Subclasses(t))
 				{
-					members.AddRange(GenerateRendererTypeMemebers(sub));
+					members.AddRange(GenerateRendererTypeMembers(sub));
 					// Same nesting as the walker: each subtype's check wraps the chain built so
 					// far, and the innermost branch asserts and returns null for a node whose type
 					// has no subtype here.
@@ -268,9 +268,9 @@ namespace GTransformation
 							Make.Statement(Make.Invoke(Make.This,"Execute",Make.Expressions(Make.Snippet("ref _"),Make.Constant(null))))))
 					),
 					Make.Declaration("Walker",Make.TypeReference("Pass"),TypeAttributes.Public|TypeAttributes.Abstract,
-						GenerateWalkerTypeMemebers(typeof(AbstractNode))),
+						GenerateWalkerTypeMembers(typeof(AbstractNode))),
 					Make.Declaration("AbstractRenderer",Make.TypeReference("Pass"),TypeAttributes.Public|TypeAttributes.Abstract,
-						GenerateRendererTypeMemebers(typeof(AbstractNode)))
+						GenerateRendererTypeMembers(typeof(AbstractNode)))
 				)
 			};
 			Console.WriteLine(Make.CompileUnit(ns).Source(Language.CCS));

@@ -115,7 +115,7 @@ class Sequoia
 
       // Slot 128 follows the 128 functions, so the table is declared after everything it names.
       // The initializers array is filled later by the loop; the table holds the same array.
-      elements.Element[128] =
+      elements.Element[max] =
         Create.Declaration
         (
           "tests",
@@ -138,7 +138,7 @@ class Sequoia
           Create.Initializer(initializers)
         );
 
-      for (int i = 1; i <= 128; i++)
+      for (int i = 1; i <= max; i++)
       {
         // "\r" returns to the start of the line, so each count overwrites the last one.
         System.Console.Write("{0}\r", i);

@@ -70,9 +70,9 @@ namespace GALDALIA.Core.Grammars
 					if (a.Reduction == null)
 						Console.WriteLine("Warning: A production for {0} has no " +
 							"associated reduction!", s);
-					// int[] has lenght = DeepCount:
+					// int[] has length = DeepCount:
 					ProcessAlternatives(a.Sequence, a.Reduction, 0, new Sequence(),
-						0, new int[(uint) a.Sequence.DeepCount], ref t);
+						0, new int[a.Sequence.DeepCount], ref t);
 				}
 				p[s]= t;
 			}
