@@ -16,7 +16,7 @@ namespace Tests
 		[Fact]
 		public void TheExpressionCompilerPrintsTheTreeOfItsSample()
 		{
-			string folder = Path.Combine(Program.Root, "005_GALDALIAX", "bin", "Debug");
+			string folder = Path.Combine(Program.Root, "GALDALIA.X", "bin", "Debug");
 			var r = Program.Run(Path.Combine(folder, "GALDALIA.X.dll"), "", "", folder);
 			Assert.Equal(0, r.code);
 			Assert.Contains("Bernoulli Compiler", r.output);

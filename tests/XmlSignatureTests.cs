@@ -5,7 +5,7 @@ namespace Tests
 {
 	public class XmlSignatureTests
 	{
-		static string Folder = Path.Combine(Program.Root, "013_XmlSignature");
+		static string Folder = Path.Combine(Program.Root, "XmlSignature");
 
 		[Fact]
 		public void TheSampleSignatureGivesItsSymbolClass()
