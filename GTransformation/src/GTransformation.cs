@@ -116,8 +116,8 @@ namespace GTransformation
 				{
 					members.AddRange(GenerateWalkerTypeMembers(sub));
 					// Each subtype wraps the previous statement as its else branch, so the last
-					// subtype in Subclasses(t) is tested first and the Debug.Assert(false) fallback sits
-					// innermost, reached only when no subtype matches.
+					// subtype in Subclasses(t) is tested first and the Debug.Assert(false) fallback
+					// sits innermost, reached only when no subtype matches.
 					s=Make.If(Make.Snippet(string.Format("_ is {0}",sub.FullName)),
 						Make.Statements(
 							Make.Statement(
